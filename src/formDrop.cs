@@ -672,6 +672,14 @@ namespace DropTicker
 			thread.Start();
 		}
 
+		private void labelTitle_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if((e.Button & MouseButtons.Left) == MouseButtons.Left)
+			{
+				mousePoint = new Point(-e.X, -e.Y);
+			}
+		}
+
 		private void labelTitle_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			this.mouseHover = false;
