@@ -292,9 +292,9 @@ namespace DropTicker
 								// and it holds at least one item. The untitled target created at
 								// the opml element is therefore replaced, and empty categories are
 								// dropped.
-								if( caterory != null && target.Title != "" )
+								if( caterory != null )
 								{
-									if( 0 < target.itemCount )
+									if( target.Title != "" && 0 < target.itemCount )
 										opmllist.Add( target );
 									target = null;
 									target = new myOPML( caterory, true );
@@ -323,16 +323,15 @@ namespace DropTicker
 						break;
 				}
 				try{ reader.Read(); }
-				catch
-				{ 
-					// A failed read counts as an error only while the reader is closed. After the
-					// sixth such error, reading stops and the collected data is kept.
-					if( reader.ReadState == ReadState.Closed )
-					{
-						error++;
-						if( 5 < error )
-							goto Exit;
-					}
+				catch{}
+				// A read that leaves the reader in the Error state counts as an error, whether it
+				// threw or not. After the sixth such error, reading stops and the collected data is
+				// kept.
+				if( reader.ReadState == ReadState.Error )
+				{
+					error++;
+					if( 5 < error )
+						goto Exit;
 				}
 			}
 		Exit:; 

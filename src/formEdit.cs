@@ -2105,9 +2105,6 @@ namespace DropTicker
 
 			if( dlgOpenFile.ShowDialog() == DialogResult.OK )
 			{
-				// The chosen OPML path is written into the browser application box and will be
-				// saved as the bootup application if the settings are updated.
-				textBootupApplication.Text = dlgOpenFile.FileName;
 				// The editing list is replaced by the file's contents. The manager is not changed
 				// until the edit tab's update button is pressed.
 				opmllist.Clear();

@@ -281,14 +281,15 @@ namespace DropTicker
 				try {
 					xr.Read();
 				} catch {
-					if (xr.ReadState == ReadState.Error) {
-						retryCounter++;
-						// Up to five read errors are tolerated; the sixth gives up and the whole
-						// feed counts as unreadable.
-						if (5 < retryCounter) {
-							xr = null;
-							return null;
-						}
+				}
+				// Every read that leaves the reader in the Error state counts, whether it threw or
+				// returned false. Up to five are tolerated; the sixth gives up and the whole feed
+				// counts as unreadable.
+				if (xr.ReadState == ReadState.Error) {
+					retryCounter++;
+					if (5 < retryCounter) {
+						xr = null;
+						return null;
 					}
 				}
 			}

@@ -232,10 +232,10 @@ namespace DropTicker
                 }
                 // Times stated at +09:00, and values with no offset text at all (hour and minute
                 // stay 0 only when s1 was set), are handled here. +09:00 leaves the parsed time
-                // unchanged; any other offset adds (hour - 9) hours plus the offset minutes.
+                // unchanged; any other offset moves it by (9 - hour) hours less the offset minutes.
                 if (hour != 9 || minute != 0)
                 {
-                    rt = rt.Add(new System.TimeSpan(hour - 9, minute, 0));
+                    rt = rt.Add(new System.TimeSpan(9 - hour, -minute, 0));
                 }
             }
             catch
