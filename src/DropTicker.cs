@@ -171,6 +171,8 @@ namespace DropTicker
 			if( reader != null )
 			{
 				Reader( reader, opmllist );
+				reader.Close();
+				reader = null;
 			}
 		}
 		// ファイル経由でのOPML読込み

@@ -82,6 +82,7 @@ namespace DropTicker
 				xr.Read();
 			} catch {
 				if (xr.ReadState == ReadState.Error) {
+					xr.Close();
 					xr = null;
 					return null;
 				}
@@ -288,6 +289,7 @@ namespace DropTicker
 				if (xr.ReadState == ReadState.Error) {
 					retryCounter++;
 					if (5 < retryCounter) {
+						xr.Close();
 						xr = null;
 						return null;
 					}
@@ -317,6 +319,7 @@ namespace DropTicker
 				r = null;
 			}
 
+			xr.Close();
 			xr = null;
 
 			return r;

@@ -1,3 +1,7 @@
+using System;
+using System.Net;
+using System.Text;
+using System.Threading;
 using DropTicker;
 using Xunit;
 
@@ -69,6 +73,45 @@ namespace DropTicker.Tests
 		{
 			string path = Files.Rss2("nolink.xml", "NoLink", "<item><title>lost</title></item>", Files.Item("kept", null));
 			Assert.Equal("NoLink: kept", Titles(myRSSReader.Read(path, new myParameters(), false, false)));
+		}
+
+		[Fact]
+		public void AFeedServedOverHttpIsReadAgainAfterACollection()
+		{
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:18080/");
+			listener.Start();
+			byte[] feed = Encoding.UTF8.GetBytes(System.IO.File.ReadAllText(Files.Rss2("served.xml", "Served", Files.Item("s1", null))));
+			new Thread(delegate ()
+			{
+				try
+				{
+					for (;;)
+					{
+						HttpListenerResponse response = listener.GetContext().Response;
+						response.OutputStream.Write(feed, 0, feed.Length);
+						response.Close();
+					}
+				}
+				catch (Exception) { }
+			}) { IsBackground = true }.Start();
+			try
+			{
+				for (int i = 0; i < 3; i++)
+				{
+					myRSS r = null;
+					Thread read = new Thread(delegate () { r = myRSSReader.Read("http://127.0.0.1:18080/feed.xml", new myParameters(), false, false); }) { IsBackground = true };
+					read.Start();
+					Assert.True(read.Join(10000), "read " + i + " hangs");
+					Assert.Equal("Served: s1", Titles(r));
+					GC.Collect();
+					GC.WaitForPendingFinalizers();
+				}
+			}
+			finally
+			{
+				listener.Close();
+			}
 		}
 
 		[Fact]
