@@ -667,6 +667,7 @@ namespace DropTicker
 
 			this.TopMost = false;
 			menuItemTasktrayRestore.Enabled = true;
+			Hide();
 
 			Thread thread = new Thread(new ThreadStart(tasktrayThread));
 			thread.Start();
@@ -851,7 +852,7 @@ namespace DropTicker
 			{
 				if(siteLink != "")
 				{
-					if(siteLink.Substring(0,7) != "http://")
+					if(siteLink.Substring(0,7) != "http://" && !siteLink.StartsWith("https://"))
 					{
 						siteLink = "http://" + siteLink;
 					}
@@ -881,7 +882,7 @@ namespace DropTicker
 			{
 				if(summaryLink != "")
 				{
-					if(summaryLink.Substring(0,7) != "http://")
+					if(summaryLink.Substring(0,7) != "http://" && !summaryLink.StartsWith("https://"))
 					{
 						summaryLink = "http://" + summaryLink;
 					}
@@ -1149,7 +1150,6 @@ namespace DropTicker
 		private void tasktrayThread()
 		{
 			string record = "";
-			Hide();
 			isTasktrayEnable = true;
 			while(isTasktrayEnable)
 			{
@@ -1218,7 +1218,7 @@ namespace DropTicker
 		{
 			if(summaryLink != "")
 			{
-				if(summaryLink.Substring(0,7) != "http://")
+				if(summaryLink.Substring(0,7) != "http://" && !summaryLink.StartsWith("https://"))
 				{
 					summaryLink = "http://" + summaryLink;
 				}
@@ -1742,7 +1742,7 @@ namespace DropTicker
 			// The item list is written as XML next to the executable. The HTML file of the same
 			// name is opened only when that write reports success.
 			result = manager.WriteRSSList(fname);
-			fname = Application.StartupPath + @"\rsslist.html";
+			fname = System.IO.Path.Combine(Application.StartupPath, "rsslist.html");
 			if(result == true)
 			{
 				if(parameters.bootupApplicationEnable == true)

@@ -1664,7 +1664,7 @@ namespace DropTicker
 				// so the original node is removed here. A rejected drop leaves the tree unchanged.
 				if( ((int)dde & (int)DragDropEffects.Move) == (int)DragDropEffects.Move )
 				{
-					tView.Nodes.Remove((TreeNode)e.Item);
+					((TreeNode)e.Item).Remove();
 				}
 			}
 			

@@ -101,7 +101,7 @@ namespace DropTicker.Tests
 		public void TheStripShowsStepsOpensAndSavesOnQuit()
 		{
 			string a = Files.Rss2("strip-a.xml", "A", Files.Item("a1", null), Files.Item("a2", null));
-			string b = Files.Rss2("strip-b.xml", "B", Files.Item("b1", null));
+			string b = Files.Rss2("strip-b.xml", "B", "<item><title>b1</title><link>https://secure.example/s/1</link></item>");
 			using (formDrop form = Start(Files.Opml("strip.opml", Files.Feed("A", a, "100") + Files.Feed("B", b, "100"))))
 			{
 				myRSSManager manager = Get<myRSSManager>(form, "manager");
@@ -121,6 +121,14 @@ namespace DropTicker.Tests
 				string output = Recorder(Get<myParameters>(form, "parameters"));
 				Call(form, "labelSiteSummary_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 				Assert.Equal(Files.Site + "a2", Recorded(output));
+				Click(form, "labelSiteForward_Click");
+				output = Recorder(Get<myParameters>(form, "parameters"));
+				Call(form, "labelSiteSummary_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+				Assert.Equal("https://secure.example/s/1", Recorded(output));
+				output = Recorder(Get<myParameters>(form, "parameters"));
+				Click(form, "menuItemOpenRSSList_Click");
+				Assert.Equal(Path.Combine(Application.StartupPath, "rsslist.html"), Recorded(output));
+				File.Delete(Path.Combine(Application.StartupPath, "rsslist.xml"));
 
 				Call(form, "formDrop_Closing", null, new System.ComponentModel.CancelEventArgs());
 				Assert.Equal(form.Width + 8, myUtility.ReadConfig(Path.Combine(AppPath, "DropTickerConfig.xml")).savedWidth);
