@@ -183,7 +183,7 @@ namespace DropTicker
 			{
 				StreamReader strm = new StreamReader( fileName, System.Text.Encoding.UTF8 );
 				string strLine = strm.ReadLine();
-				if( 0 <= strLine.ToLower().IndexOf( "utf-8", 0, strLine.Length ) )
+				if( strLine != null && 0 <= strLine.ToLower().IndexOf( "utf-8", 0, strLine.Length ) )
 				{
 					// The stream is reopened so the XML reader starts from the beginning; reading
 					// the first line has already moved the original stream past it.
@@ -192,6 +192,11 @@ namespace DropTicker
 					strm = new StreamReader( fileName, System.Text.Encoding.UTF8 );
 					reader = new XmlTextReader( strm );
 					reader.DtdProcessing = DtdProcessing.Ignore;
+				}
+				else
+				{
+					// A file that is empty or not UTF-8 is not read; its stream is closed here.
+					strm.Close();
 				}
 				strm = null;
 				strLine = null;
@@ -341,7 +346,7 @@ namespace DropTicker
 			// when it is named "DropTicker Default".
 			if( target != null && caterory != null && caterory.Trim() != "" )
 			{
-				target.Title = caterory;
+				target.Title = caterory.Trim();
 				caterory = caterory.Trim();
 				target.Description = categoryDescription;
 				if( 0 < target.itemCount || caterory == "DropTicker Default" )

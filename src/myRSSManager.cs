@@ -115,6 +115,9 @@ namespace DropTicker
 				worker = new Thread(new ThreadStart(workerThread));
 				worker.Name = "worker";
 				worker.Start();
+			} else {
+				// With no subscription list there is nothing to read, so loading ends at once.
+				loading = false;
 			}
 		}
 
@@ -421,10 +424,13 @@ namespace DropTicker
 					if (r != null) {
 						rsslist.Add(r);
 
-						//新規に読み込まれたRSSはOPMLに追加する
+						//新規に読み込まれたRSSはDropTicker Defaultに追加する（なければ先頭に作る）
 						if (rssDropped) {
 							myOPMLItem opmlitem = new myOPMLItem(r.Title, r.URL, true, false, false);
-							((myOPML)opmllist[0]).items.Add(opmlitem);
+							if (!IsExistOpml(opmllist, "DropTicker Default")) {
+								opmllist.Insert(0, new myOPML("DropTicker Default", true));
+							}
+							((myOPML)opmllist[GetExistOpml(opmllist, "DropTicker Default")]).items.Add(opmlitem);
 						}
 					}
 					error = false;

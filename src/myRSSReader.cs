@@ -220,19 +220,26 @@ namespace DropTicker
 							tmpDatestring = null;
 						} else if (xr.Name == "title" || xr.Name == "link" ||
 							xr.Name == "description" || xr.Name == "dc:date" || xr.Name == "modified" || xr.Name == "summary") {
-							// Elements before the first item or entry describe the site; inside an
-							// item they fill the article fields.
+							// Elements outside an item or entry describe the site; the first of each
+							// is kept, so an image or text input block cannot replace them. Inside
+							// an item they fill the article fields.
 							if (!isLoaded) {
 								switch (xr.Name) {
 									case "title":
-										title = elementvalue;
+										if (title == null) {
+											title = elementvalue;
+										}
 										break;
 									case "link":
-										link = elementvalue;
-										lastmodified = GetLastModified(link);
+										if (link == null) {
+											link = elementvalue;
+											lastmodified = GetLastModified(link);
+										}
 										break;
 									case "description":
-										description = elementvalue;
+										if (description == null) {
+											description = elementvalue;
+										}
 										break;
 									case "dc:date":
 										datestringB = elementvalue;
@@ -313,7 +320,7 @@ namespace DropTicker
 				if (r.itemCount == 0) {
 					// A feed with no articles gets one placeholder article so navigation always
 					// has an item to show.
-					r.AddItem("記事がありません。", r.Title, r.Description, r.Date); ;
+					r.AddItem("記事がありません。", r.Link, r.Description, r.Date); ;
 				}
 			} else {
 				r = null;
@@ -337,8 +344,8 @@ namespace DropTicker
 				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(RSSURL);
 				HttpWebResponse response = (HttpWebResponse) request.GetResponse();
 
-				//200 OK以外の場合は初期値を返す
-				if (response.StatusCode == HttpStatusCode.OK && response.LastModified != System.DateTime.Now) {
+				//200 OK以外、またはLast-Modifiedがない場合は初期値を返す
+				if (response.StatusCode == HttpStatusCode.OK && response.Headers["Last-Modified"] != null) {
 					lm = response.LastModified;
 				}
 

@@ -31,12 +31,12 @@ namespace DropTicker
         public static myParameters ReadConfig(string fileName)
         {
             myParameters rt;
+            FileStream fs = null;
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(myParameters));
-                // The stream is closed only on success; on an exception it is left to
-                // finalization.
-                FileStream fs = new FileStream(fileName, FileMode.Open);
+                // The stream is closed on success and, when reading fails, in the catch below.
+                fs = new FileStream(fileName, FileMode.Open);
                 rt = (myParameters)(serializer.Deserialize(fs));
                 fs.Close();
                 fs = null;
@@ -44,6 +44,10 @@ namespace DropTicker
             }
             catch
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 rt = new myParameters();
             }
             return rt;
@@ -55,10 +59,11 @@ namespace DropTicker
         /// </summary>
         public static void WriteConfig(string fileName, myParameters parameters)
         {
+            FileStream fs = null;
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(myParameters));
-                FileStream fs = new FileStream(fileName, FileMode.Create);
+                fs = new FileStream(fileName, FileMode.Create);
                 serializer.Serialize(fs, parameters);
                 fs.Close();
                 fs = null;
@@ -66,6 +71,10 @@ namespace DropTicker
             }
             catch
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 return;
             }
         }

@@ -120,6 +120,12 @@ namespace DropTicker.Tests
 			Assert.Equal(3, manager.RSSCount);
 			Assert.Equal(2, ((myOPML)manager.opmllist[0]).items.Count);
 			Assert.False(manager.Error);
+
+			manager = new myRSSManager(new myParameters());
+			manager.Reload(C);
+			Files.Wait(manager);
+			myOPML created = (myOPML)Assert.Single(manager.opmllist);
+			Assert.Equal("DropTicker Default|C", created.Title + "|" + ((myOPMLItem)Assert.Single(created.items)).Title);
 		}
 
 		[Fact]
