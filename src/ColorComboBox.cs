@@ -31,12 +31,21 @@ namespace DropTicker {
 			DropDown += new EventHandler(OnDropDown);
 		}
 
+		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				blackBrush.Dispose();
+				whiteBrush.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
 		private void OnDrawItem(object sender, DrawItemEventArgs e) {
 			Graphics g = e.Graphics;
 
 			Color color = Color.FromName((string)Items[e.Index]);
 			SolidBrush brush = new SolidBrush(color);
 			g.FillRectangle(brush, e.Bounds);
+			brush.Dispose();
 
 			// Sum of R+G+B runs 0..765, so 381 is about half; darker colours (e.g. Navy
 			// 0+0+128=128) get white text, lighter ones (White 765) black.

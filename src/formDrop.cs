@@ -61,6 +61,7 @@ namespace DropTicker
 		private System.Windows.Forms.MenuItem menuItemOpenRSSList;
 		private System.Windows.Forms.MenuItem menuItem5;
 		private int loadingCount = 0;
+		private Thread threadTasktray = null;
 
 		public formDrop()
 		{
@@ -112,7 +113,10 @@ namespace DropTicker
 					Top = Screen.PrimaryScreen.Bounds.Height / 2 - Height / 2;
 				}
 			}
-			// The saved width is applied in every case, including when no position was saved.
+			// The saved width is applied in every case, including when no position was saved. The
+			// limits are lifted for it, and formDrop_SizeChanged sets those of the mode again.
+			this.MinimumSize = Size.Empty;
+			this.MaximumSize = Size.Empty;
 			Width = parameters.savedWidth;
 		}
 
@@ -636,9 +640,9 @@ namespace DropTicker
 			labelMinimize.Left = this.Width - 33;
 			labelQuit.Left = this.Width - 17;
 
-			// Width may range from 300 to 1280, and the height is always held at 39.
-			this.MaximumSize = new Size(1280, 39);
-			this.MinimumSize = new Size(300, 39);
+			// The limits of the current mode are set again for the new size: fixed holds it, and
+			// otherwise the width may range from 300 to 1280 while the height is held.
+			SetFixedPosition(parameters.fixedPosition);
 
 			string record = this.summaryTitle;
 			// A cheap estimate skips measuring. A title shorter than width/(size+3) characters is
@@ -670,6 +674,7 @@ namespace DropTicker
 			Hide();
 
 			Thread thread = new Thread(new ThreadStart(tasktrayThread));
+			threadTasktray = thread;
 			thread.Start();
 		}
 
@@ -825,25 +830,33 @@ namespace DropTicker
 		private void labelSiteTitle_MouseEnter(object sender, System.EventArgs e)
 		{
 			labelSiteTitle.ForeColor = Color.FromName(parameters.selectionColor);
-			labelSiteTitle.Font = new Font(labelSiteTitle.Font.Name, labelSiteTitle.Font.Size, labelSiteTitle.Font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			Font font = labelSiteTitle.Font;
+			labelSiteTitle.Font = new Font(font.Name, font.Size, font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			font.Dispose();
 		}
 
 		private void labelSiteTitle_MouseLeave(object sender, System.EventArgs e)
 		{
 			labelSiteTitle.ForeColor = Color.FromName(parameters.siteForeColor);
-			labelSiteTitle.Font = new Font(labelSiteTitle.Font.Name, labelSiteTitle.Font.Size, labelSiteTitle.Font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			Font font = labelSiteTitle.Font;
+			labelSiteTitle.Font = new Font(font.Name, font.Size, font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			font.Dispose();
 		}
 
 		private void labelSiteSummary_MouseEnter(object sender, System.EventArgs e)
 		{
 			labelSiteSummary.ForeColor = Color.FromName(parameters.selectionColor);
-			labelSiteSummary.Font = new Font(labelSiteSummary.Font.Name, labelSiteSummary.Font.Size, labelSiteSummary.Font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			Font font = labelSiteSummary.Font;
+			labelSiteSummary.Font = new Font(font.Name, font.Size, font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			font.Dispose();
 		}
 
 		private void labelSiteSummary_MouseLeave(object sender, System.EventArgs e)
 		{
 			labelSiteSummary.ForeColor = Color.FromName(parameters.summaryForeColor);
-			labelSiteSummary.Font = new Font(labelSiteSummary.Font.Name, labelSiteSummary.Font.Size, labelSiteSummary.Font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			Font font = labelSiteSummary.Font;
+			labelSiteSummary.Font = new Font(font.Name, font.Size, font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			font.Dispose();
 		}
 
 		private void labelSiteTitle_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -852,7 +865,7 @@ namespace DropTicker
 			{
 				if(siteLink != "")
 				{
-					if(siteLink.Substring(0,7) != "http://" && !siteLink.StartsWith("https://"))
+					if(!siteLink.StartsWith("http://") && !siteLink.StartsWith("https://"))
 					{
 						siteLink = "http://" + siteLink;
 					}
@@ -882,7 +895,7 @@ namespace DropTicker
 			{
 				if(summaryLink != "")
 				{
-					if(summaryLink.Substring(0,7) != "http://" && !summaryLink.StartsWith("https://"))
+					if(!summaryLink.StartsWith("http://") && !summaryLink.StartsWith("https://"))
 					{
 						summaryLink = "http://" + summaryLink;
 					}
@@ -1067,7 +1080,7 @@ namespace DropTicker
 		private void SetTopMost(bool check)
 		{
 			parameters.topMost = check;
-			menuItemMarquee.Checked = parameters.topMost;
+			menuItemTopMost.Checked = parameters.topMost;
 			this.TopMost = parameters.topMost;
 		}
 
@@ -1145,23 +1158,28 @@ namespace DropTicker
 
 		/// <summary>
 		/// Runs on its own thread after the window is hidden. Every refreshInterval seconds it
-		/// advances one item and shows it as the tray tip, until isTasktrayEnable is cleared.
+		/// advances one item and shows it as the tray tip, until isTasktrayEnable is cleared or
+		/// a later minimize has started another tray thread. The step and the tip run on the UI
+		/// thread, so they never meet the refresh timer's step.
 		/// </summary>
 		private void tasktrayThread()
 		{
 			string record = "";
 			isTasktrayEnable = true;
-			while(isTasktrayEnable)
+			while(isTasktrayEnable && threadTasktray == Thread.CurrentThread)
 			{
-				manager.GoForward();
-				record = manager.GetItem();
-				// Long items are cut to 60 characters plus "...", 63 in all. NotifyIcon.Text in
-				// .NET Framework throws when given more than 63 characters.
-				if(60 < record.Length)
+				this.Invoke((MethodInvoker)delegate
 				{
-					record = record.Substring(0, 60) + "...";
-				}
-				this.notifyIconDrop.Text = record;
+					manager.GoForward();
+					record = manager.GetItem();
+					// Long items are cut to 60 characters plus "...", 63 in all. NotifyIcon.Text in
+					// .NET Framework throws when given more than 63 characters.
+					if(60 < record.Length)
+					{
+						record = record.Substring(0, 60) + "...";
+					}
+					this.notifyIconDrop.Text = record;
+				});
 				Thread.Sleep(parameters.refreshInterval * 1000);
 			}
 		}
@@ -1218,7 +1236,7 @@ namespace DropTicker
 		{
 			if(summaryLink != "")
 			{
-				if(summaryLink.Substring(0,7) != "http://" && !summaryLink.StartsWith("https://"))
+				if(!summaryLink.StartsWith("http://") && !summaryLink.StartsWith("https://"))
 				{
 					summaryLink = "http://" + summaryLink;
 				}

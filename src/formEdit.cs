@@ -269,6 +269,10 @@ namespace DropTicker
 				updownSiteDays.Enabled = false;
 				updownItemDays.Enabled = false;
 			}
+			if( parameters.checkCountEnabled == false )
+			{
+				updownItemCount.Enabled = false;
+			}
 			
 			checkMarquee.Checked = parameters.marquee;
 			updownMarquee.Value = (decimal)parameters.marqueeInterval;
@@ -1718,7 +1722,7 @@ namespace DropTicker
 					TreeNode targetCopy = (TreeNode)node.Clone();
 
 					//同階層のUpはreplaceだとなぜか上手くいかないので、無理やり
-					if( node.Index == -1 )
+					if( targetIndex == -1 )
 					{
 						targetNode.Nodes.Add(targetCopy);
 					}
@@ -2035,10 +2039,9 @@ namespace DropTicker
 			//現在設定されているファイル名を取り出してセットする
 			if( textBootupApplication.Text != "" )
 			{
-				// GetFullPath is given the full file path, so the initial directory is set from
-				// the file path rather than from its folder.
+				// The dialog opens in the folder of the current application.
 				dlgOpenFile.FileName = Path.GetFileName(textBootupApplication.Text);
-				dlgOpenFile.InitialDirectory = Path.GetFullPath(textBootupApplication.Text);
+				dlgOpenFile.InitialDirectory = Path.GetDirectoryName(Path.GetFullPath(textBootupApplication.Text));
 			}
 			dlgOpenFile.Filter = "実行ファイル(*.exe)|*.exe";
 			dlgOpenFile.FilterIndex = 1;

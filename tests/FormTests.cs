@@ -101,7 +101,8 @@ namespace DropTicker.Tests
 		public void TheStripShowsStepsOpensAndSavesOnQuit()
 		{
 			string a = Files.Rss2("strip-a.xml", "A", Files.Item("a1", null), Files.Item("a2", null));
-			string b = Files.Rss2("strip-b.xml", "B", "<item><title>b1</title><link>https://secure.example/s/1</link></item>");
+			string b = Files.Write("strip-b.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?><rss version=\"2.0\"><channel><title>B</title><link>ex.jp</link>"
+				+ "<item><title>b1</title><link>https://secure.example/s/1</link></item><item><title>b2</title><link>ex.jp</link></item></channel></rss>");
 			using (formDrop form = Start(Files.Opml("strip.opml", Files.Feed("A", a, "100") + Files.Feed("B", b, "100"))))
 			{
 				myRSSManager manager = Get<myRSSManager>(form, "manager");
@@ -114,7 +115,7 @@ namespace DropTicker.Tests
 				Click(form, "labelSummaryForward_Click");
 				Assert.Equal("[1/2] A - (2/2)|a2", site.Text + "|" + summary.Text);
 				Click(form, "labelSiteForward_Click");
-				Assert.Equal("[2/2] B - (1/1)|b1", site.Text + "|" + summary.Text);
+				Assert.Equal("[2/2] B - (1/2)|b1", site.Text + "|" + summary.Text);
 				Click(form, "labelSummaryBack_Click");
 				Assert.Equal("[1/2] A - (2/2)", site.Text);
 
@@ -125,6 +126,13 @@ namespace DropTicker.Tests
 				output = Recorder(Get<myParameters>(form, "parameters"));
 				Call(form, "labelSiteSummary_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 				Assert.Equal("https://secure.example/s/1", Recorded(output));
+				Click(form, "labelSummaryForward_Click");
+				foreach (string handler in new string[] { "labelSiteTitle_MouseUp", "labelSiteSummary_MouseUp", "menuItemTaskTraySummaryOpen_Click" })
+				{
+					output = Recorder(Get<myParameters>(form, "parameters"));
+					Call(form, handler, null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+					Assert.Equal("http://ex.jp/", Recorded(output));
+				}
 				output = Recorder(Get<myParameters>(form, "parameters"));
 				Click(form, "menuItemOpenRSSList_Click");
 				Assert.Equal(Path.Combine(Application.StartupPath, "rsslist.html"), Recorded(output));
@@ -179,6 +187,23 @@ namespace DropTicker.Tests
 				Assert.True(edit.editUpdate);
 				Assert.Equal("C", ((myOPMLItem)((myOPML)manager.opmllist[0]).items[0]).Title);
 				Assert.True(((myOPML)manager.opmllist[1]).Enabled);
+			}
+		}
+
+		[Fact]
+		public void ASiteDroppedOnACategoryIsAppendedToIt()
+		{
+			using (formEdit edit = Edit(new myRSSManager(new myParameters()), new myParameters()))
+			{
+				TreeView tree = Get<TreeView>(edit, "treeViewEdit");
+				edit.Show();
+				Application.DoEvents();
+				System.Drawing.Rectangle off = tree.Nodes[1].Bounds;
+				System.Drawing.Point at = tree.PointToScreen(new System.Drawing.Point(off.X + 2, off.Y + off.Height / 2));
+				DataObject data = new DataObject();
+				data.SetData(typeof(TreeNode), tree.Nodes[0].Nodes[0]);
+				Call(edit, "treeViewEdit_DragDrop", tree, new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move));
+				Assert.Equal("Off1(B1 01http://127.0.0.1:1/b;A0 10http://127.0.0.1:1/a;)", Tree(edit).Substring(Tree(edit).IndexOf("Off")));
 			}
 		}
 
