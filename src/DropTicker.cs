@@ -346,8 +346,8 @@ namespace DropTicker
 			// when it is named "DropTicker Default".
 			if( target != null && caterory != null && caterory.Trim() != "" )
 			{
-				target.Title = caterory.Trim();
 				caterory = caterory.Trim();
+				target.Title = caterory;
 				target.Description = categoryDescription;
 				if( 0 < target.itemCount || caterory == "DropTicker Default" )
 					opmllist.Add( target );
