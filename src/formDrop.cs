@@ -572,7 +572,7 @@ namespace DropTicker
 			// The mutex name is made per install folder, so copies in different folders can run
 			// side by side. Backslashes are swapped for slashes because Windows reads a backslash
 			// in a kernel object name as a namespace separator.
-			string mutex_name = "DropTicker104" + Application.StartupPath.ToString().Replace(@"\", "/");
+			string mutex_name = "DropTicker104" + Application.StartupPath.Replace(@"\", "/");
 			System.Threading.Mutex mutex = new System.Threading.Mutex(false, mutex_name);
 			// A zero timeout makes this a non-blocking test. If another instance already owns the
 			// mutex, this one shows a message and exits without creating a form.
@@ -822,7 +822,7 @@ namespace DropTicker
 					manager.Loading = true;
 					loadingCount = 0;
 					timerLoadingMonitor.Start();
-					manager.Reload(urls[0].ToString());
+					manager.Reload(urls[0]);
 				}
 			}
 		}
@@ -831,7 +831,7 @@ namespace DropTicker
 		{
 			labelSiteTitle.ForeColor = Color.FromName(parameters.selectionColor);
 			Font font = labelSiteTitle.Font;
-			labelSiteTitle.Font = new Font(font.Name, font.Size, font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			labelSiteTitle.Font = new Font(font.Name, font.Size, font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			font.Dispose();
 		}
 
@@ -839,7 +839,7 @@ namespace DropTicker
 		{
 			labelSiteTitle.ForeColor = Color.FromName(parameters.siteForeColor);
 			Font font = labelSiteTitle.Font;
-			labelSiteTitle.Font = new Font(font.Name, font.Size, font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			labelSiteTitle.Font = new Font(font.Name, font.Size, font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			font.Dispose();
 		}
 
@@ -847,7 +847,7 @@ namespace DropTicker
 		{
 			labelSiteSummary.ForeColor = Color.FromName(parameters.selectionColor);
 			Font font = labelSiteSummary.Font;
-			labelSiteSummary.Font = new Font(font.Name, font.Size, font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			labelSiteSummary.Font = new Font(font.Name, font.Size, font.Style | FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			font.Dispose();
 		}
 
@@ -855,7 +855,7 @@ namespace DropTicker
 		{
 			labelSiteSummary.ForeColor = Color.FromName(parameters.summaryForeColor);
 			Font font = labelSiteSummary.Font;
-			labelSiteSummary.Font = new Font(font.Name, font.Size, font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, (Byte)0);
+			labelSiteSummary.Font = new Font(font.Name, font.Size, font.Style ^ FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			font.Dispose();
 		}
 
@@ -1216,12 +1216,12 @@ namespace DropTicker
 
 		private void menuItemSiteUrl_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.Clipboard.SetDataObject((string)siteLink, true);
+			System.Windows.Forms.Clipboard.SetDataObject(siteLink, true);
 		}
 
 		private void menuItemSummaryUrl_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.Clipboard.SetDataObject((string)summaryLink, true);
+			System.Windows.Forms.Clipboard.SetDataObject(summaryLink, true);
 		}
 
 		private void labelTitle_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -247,23 +247,23 @@ namespace DropTicker
 			// Setting Value outside the control's Minimum or Maximum throws, so a stored parameter
 			// out of range stops the form from opening. The same applies to the other up-down
 			// controls below.
-			updownReload.Value = (decimal)parameters.reloadInterval;
+			updownReload.Value = parameters.reloadInterval;
 			if( checkAutoReload.Checked == false )
 			{
 				updownReload.Enabled = false;
 			}
-			updownRefresh.Value = (decimal)parameters.refreshInterval;
+			updownRefresh.Value = parameters.refreshInterval;
 			checkStealthEnabled.Checked = parameters.stealthEnabled;
 			// The parameter is stored in milliseconds and the control shows seconds, e.g. 1500
 			// becomes 1.5. The value must fall within the control's range of 0.5 to 5, or setting
 			// Value throws.
-			updownStealth.Value = ((decimal)parameters.stealthInterval / (decimal)1000);
+			updownStealth.Value = ((decimal)parameters.stealthInterval / 1000);
 
 			checkCheckDaysEnabled.Checked = parameters.checkDaysEnabled;
-			updownSiteDays.Value = (decimal)parameters.siteDays;
-			updownItemDays.Value = (decimal)parameters.itemDays;
+			updownSiteDays.Value = parameters.siteDays;
+			updownItemDays.Value = parameters.itemDays;
 			checkCheckCountEnabled.Checked = parameters.checkCountEnabled;
-			updownItemCount.Value = (decimal)parameters.itemCount;
+			updownItemCount.Value = parameters.itemCount;
 			if( parameters.checkDaysEnabled == false )
 			{
 				updownSiteDays.Enabled = false;
@@ -275,12 +275,12 @@ namespace DropTicker
 			}
 			
 			checkMarquee.Checked = parameters.marquee;
-			updownMarquee.Value = (decimal)parameters.marqueeInterval;
+			updownMarquee.Value = parameters.marqueeInterval;
 			if( checkMarquee.Checked == false )
 			{
 				updownMarquee.Enabled = false;
 			}
-			updownOpaque.Value = (decimal)parameters.opacity;
+			updownOpaque.Value = parameters.opacity;
 			checkBootupApplication.Checked = parameters.bootupApplicationEnable;
 			textBootupApplication.Text = parameters.bootupApplication;
 			if( checkBootupApplication.Checked == false )
@@ -1666,7 +1666,7 @@ namespace DropTicker
 				DragDropEffects dde = tView.DoDragDrop(e.Item, DragDropEffects.All);
 				// A drop that was accepted as a move has already inserted a clone at the target,
 				// so the original node is removed here. A rejected drop leaves the tree unchanged.
-				if( ((int)dde & (int)DragDropEffects.Move) == (int)DragDropEffects.Move )
+				if( (dde & DragDropEffects.Move) == DragDropEffects.Move )
 				{
 					((TreeNode)e.Item).Remove();
 				}
@@ -1759,7 +1759,7 @@ namespace DropTicker
 		{
 			if (e.Data.GetDataPresent(typeof(System.Windows.Forms.TreeNode)))
 			{
-				if( ((int)e.AllowedEffect & (int)DragDropEffects.Move) == (int)DragDropEffects.Move )
+				if( (e.AllowedEffect & DragDropEffects.Move) == DragDropEffects.Move )
 				{
 					e.Effect = DragDropEffects.Move;
 				}
@@ -2527,7 +2527,7 @@ namespace DropTicker
 			parameters.stealthEnabled = checkStealthEnabled.Checked;
 			// The control shows seconds to one decimal place, while the parameter is stored in
 			// milliseconds, e.g. 0.5 becomes 500.
-			parameters.stealthInterval = Convert.ToInt32(updownStealth.Value * (decimal)1000);
+			parameters.stealthInterval = Convert.ToInt32(updownStealth.Value * 1000);
 			// A change to any date-limit setting also sets editUpdate, because articles already
 			// loaded were filtered under the old limits and must be read again.
 			if(    parameters.checkDaysEnabled != checkCheckDaysEnabled.Checked

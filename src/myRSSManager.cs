@@ -289,7 +289,7 @@ namespace DropTicker
 						if (0 < ((myRSS)rsslist[currentRSS]).itemCount) {
 							// Indexing past the end throws rather than yielding null; this check
 							// only guards null entries.
-							if ((myRSSItem)((myRSS)rsslist[currentRSS]).items[currentRSSItem] != null) {
+							if (((myRSS)rsslist[currentRSS]).items[currentRSSItem] != null) {
 								title = ((myRSSItem)((myRSS)rsslist[currentRSS]).items[currentRSSItem]).Title;
 								link = ((myRSSItem)((myRSS)rsslist[currentRSS]).items[currentRSSItem]).Link;
 								if (new DateTime(1, 1, 1) < ((myRSSItem)((myRSS)rsslist[currentRSS]).items[currentRSSItem]).Date) {
@@ -316,7 +316,7 @@ namespace DropTicker
 				if (currentRSS != -1) {
 					if (currentRSSItem != -1) {
 						if (0 < ((myRSS)rsslist[currentRSS]).itemCount) {
-							if ((myRSSItem)((myRSS)rsslist[currentRSS]).items[currentRSSItem] != null) {
+							if (((myRSS)rsslist[currentRSS]).items[currentRSSItem] != null) {
 								s = ((myRSSItem)((myRSS)rsslist[currentRSS]).items[currentRSSItem]).Title;
 							}
 						}
@@ -342,7 +342,7 @@ namespace DropTicker
 
 			//追加読み込みだったら
 			if (rssDropped && requestlist.Count == 1) {
-				string URL = ((myRequest)requestlist[requestlist.Count - 1]).Link.ToString();
+				string URL = ((myRequest)requestlist[requestlist.Count - 1]).Link;
 				ArrayList list = new ArrayList();
 
 				if (File.Exists(URL)) {
@@ -406,7 +406,7 @@ namespace DropTicker
 			}
 
 			for (; 0 < requestlist.Count && !userStopped; ) {
-				string URL = ((myRequest)requestlist[requestlist.Count - 1]).Link.ToString();
+				string URL = ((myRequest)requestlist[requestlist.Count - 1]).Link;
 				bool limitByDate = ((myRequest)requestlist[requestlist.Count - 1]).LimitByDate;
 				bool limitByCount = ((myRequest)requestlist[requestlist.Count - 1]).LimitByCount;
 
@@ -479,7 +479,7 @@ namespace DropTicker
 		public bool IsExistOpml(ArrayList target, string name) {
 			bool found = false;
 
-			if ((object)target != null) {
+			if (target != null) {
 				for (int i = 0; i < target.Count; i++) {
 					if (((myOPML)target[i]).Title == name) {
 						found = true;
@@ -496,7 +496,7 @@ namespace DropTicker
 		public int GetExistOpml(ArrayList target, string name) {
 			int found = -1;
 
-			if ((object)target != null) {
+			if (target != null) {
 				for (int i = 0; i < target.Count; i++) {
 					if (((myOPML)target[i]).Title == name) {
 						found = i;
@@ -513,7 +513,7 @@ namespace DropTicker
 		public bool IsExistOpmlItem(ArrayList target, string name, string link) {
 			bool found = false;
 
-			if ((object)target != null) {
+			if (target != null) {
 				for (int i = 0; i < target.Count; i++) {
 					for (int j = 0; j < ((myOPML)target[i]).items.Count; j++) {
 						if (((myOPMLItem)((myOPML)target[i]).items[j]).Title == name) {
@@ -632,7 +632,7 @@ namespace DropTicker
 				xw.WriteElementString("pubDate", DateTime.Now.ToString("ddd, dd MMM yyyy HH:mm:ss zzz", fv));
 				xw.WriteWhitespace("\r\n");
 
-				if ((object)rsslist != null) {
+				if (rsslist != null) {
 					for (int i = 0; i < rsslist.Count; i++) {
 						for (int j = 0; j < ((myRSS)rsslist[i]).items.Count; j++) {
 							//item開始
