@@ -160,11 +160,10 @@ namespace DropTicker
 		// URL経由でのOPML読込み
 		public static void ReadURL( string URL, ArrayList opmllist )
 		{
-			string _URL = URL;
 			XmlTextReader reader = null;
 			try
 			{
-				reader = new XmlTextReader( _URL );
+				reader = new XmlTextReader( URL );
 				reader.DtdProcessing = DtdProcessing.Ignore;
 			}
 			catch{ reader = null; }

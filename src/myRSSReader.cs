@@ -19,8 +19,6 @@ namespace DropTicker
 		/// 指定したURLからRSS情報の取得を行います
 		/// </summary>
 		public static myRSS Read(string URL, myParameters parameters, bool limitByDate, bool limitByCount) {
-			string url = URL;
-
 			//RSS保存領域
 			myRSS r = null;
 
@@ -34,7 +32,7 @@ namespace DropTicker
 			try {
 				// XmlTextReader accepts a local path or a URL; the document is fetched lazily, so
 				// network errors mostly surface on the first Read.
-				xr = new XmlTextReader(url);
+				xr = new XmlTextReader(URL);
 				// With no resolver, DTDs and external entities referenced by the feed are not
 				// fetched.
 				xr.XmlResolver = null;
@@ -54,7 +52,7 @@ namespace DropTicker
 			string title = null;
 			string link = null;
 			string description = null;
-			string datestringB = null;
+			string datestring = null;
 
 			string tmpTitle = null;
 			string tmpLink = null;
@@ -102,7 +100,7 @@ namespace DropTicker
 							}
 
 							//XMLにインスタンスを格納
-							r = new myRSS(url);
+							r = new myRSS(URL);
 						} else if (xr.Name == "item" || xr.Name == "entry") {
 							//開始要素がITEMであれば続く要素はRSSデータと判断
 
@@ -112,7 +110,7 @@ namespace DropTicker
 								//OPMLに対して日数によってbreakを有効にしているかどうか
 								if (limitByDate) {
 									//RSSに対して指定された日数よりも前の記事だったら以降は処理しない
-									if (datestringB != null) {
+									if (datestring != null) {
 										// Cut-off is midnight today minus siteDays; with siteDays
 										// 7 on the 10th, a site dated before midnight of the 3rd
 										// stops here before any article is read.
@@ -120,7 +118,7 @@ namespace DropTicker
 										dt = dt.Subtract(new TimeSpan(parameters.siteDays, 0, 0, 0));
 
 										//OPMLの基準日を過ぎていたら抜ける
-										if (myUtility.DateTimeFromW3CDTF(datestringB) < dt) {
+										if (myUtility.DateTimeFromW3CDTF(datestring) < dt) {
 											// break leaves the whole loop, so a stale site returns
 											// with no articles and gets the placeholder below.
 											break;
@@ -242,10 +240,10 @@ namespace DropTicker
 										}
 										break;
 									case "dc:date":
-										datestringB = elementvalue;
+										datestring = elementvalue;
 										break;
 									case "modified":
-										datestringB = elementvalue;
+										datestring = elementvalue;
 										break;
 								}
 							} else {
@@ -308,8 +306,8 @@ namespace DropTicker
 				r.Title = title;
 				r.Link = link;
 				r.Description = description;
-				if (datestringB != null && datestringB != "") {
-					r.Date = myUtility.DateTimeFromW3CDTF(datestringB);
+				if (datestring != null && datestring != "") {
+					r.Date = myUtility.DateTimeFromW3CDTF(datestring);
 				} else if (!(lastmodified.Year == 1 && lastmodified.Month == 1 && lastmodified.Day == 1)) {
 					r.Date = lastmodified;
 				} else {

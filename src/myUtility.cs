@@ -151,7 +151,7 @@ namespace DropTicker
             int signIndex = -1;
             int hour = 0;
             int minute = 0;
-            string s1 = null;
+            string offset = null;
             CultureInfo cinfo = new CultureInfo("en-US");
             System.DateTime rt;
             try
@@ -168,11 +168,11 @@ namespace DropTicker
                         // on.
                         if (27 <= source.Length && source.Substring(19, 1) == ".")
                         {
-                            s1 = source.Substring(21, source.Length - 21);
+                            offset = source.Substring(21, source.Length - 21);
                         }
                         else
                         {
-                            s1 = source.Substring(19, source.Length - 19);
+                            offset = source.Substring(19, source.Length - 19);
                         }
                     }
                 }
@@ -182,7 +182,7 @@ namespace DropTicker
                     // For the minutes-only form, the offset needs six characters after index 16.
                     if (22 <= source.Length)
                     {
-                        s1 = source.Substring(16, source.Length - 16);
+                        offset = source.Substring(16, source.Length - 16);
                     }
                 }
                 else if (10 <= source.Length)
@@ -202,32 +202,32 @@ namespace DropTicker
                     rt = new System.DateTime(1, 1, 1);
                 }
                 // 時差
-                if (s1 != null)
+                if (offset != null)
                 {
                     // The offset is read as two hour digits at positions 1-2 and two minute digits
                     // at positions 4-5 after the sign, so "+05:30" gives 5 and 30. A "-" sign
                     // negates both parts.
-                    if (0 <= s1.IndexOf("+"))
+                    if (0 <= offset.IndexOf("+"))
                     {
-                        signIndex = s1.IndexOf("+");
-                        if (0 <= signIndex && signIndex + 6 <= s1.Length)
+                        signIndex = offset.IndexOf("+");
+                        if (0 <= signIndex && signIndex + 6 <= offset.Length)
                         {
-                            s1 = s1.Substring(signIndex, s1.Length - signIndex);
-                            hour = System.Convert.ToInt32(s1.Substring(1, 2));
-                            minute = System.Convert.ToInt32(s1.Substring(4, 2));
+                            offset = offset.Substring(signIndex, offset.Length - signIndex);
+                            hour = System.Convert.ToInt32(offset.Substring(1, 2));
+                            minute = System.Convert.ToInt32(offset.Substring(4, 2));
                         }
                     }
-                    else if (0 <= s1.IndexOf("-") && signIndex + 6 <= s1.Length)
+                    else if (0 <= offset.IndexOf("-") && signIndex + 6 <= offset.Length)
                     {
-                        signIndex = s1.IndexOf("-");
+                        signIndex = offset.IndexOf("-");
                         if (0 <= signIndex)
                         {
-                            s1 = s1.Substring(signIndex, s1.Length - signIndex);
-                            hour = -System.Convert.ToInt32(s1.Substring(1, 2));
-                            minute = -System.Convert.ToInt32(s1.Substring(4, 2));
+                            offset = offset.Substring(signIndex, offset.Length - signIndex);
+                            hour = -System.Convert.ToInt32(offset.Substring(1, 2));
+                            minute = -System.Convert.ToInt32(offset.Substring(4, 2));
                         }
                     }
-                    else if (0 <= s1.IndexOf("Z"))
+                    else if (0 <= offset.IndexOf("Z"))
                     {
                         hour = 0;
                         minute = 0;
@@ -240,7 +240,7 @@ namespace DropTicker
                     }
                 }
                 // Times stated at +09:00, and values with no offset text at all (hour and minute
-                // stay 0 only when s1 was set), are handled here. +09:00 leaves the parsed time
+                // stay 0 only when offset was set), are handled here. +09:00 leaves the parsed time
                 // unchanged; any other offset moves it by (9 - hour) hours less the offset minutes.
                 if (hour != 9 || minute != 0)
                 {
