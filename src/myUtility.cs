@@ -262,7 +262,6 @@ namespace DropTicker
         public static string RemoveHTMLTags(string source)
         {
             bool isTag = false;
-            bool isSlash = false;
             StringBuilder sb = null;
             // Text with no angle brackets is returned as is, keeping its line breaks and any
             // "&nbsp;".
@@ -274,20 +273,12 @@ namespace DropTicker
                     if (source[i] == '<')
                     {
                         isTag = true;
-                        isSlash = false;
                     }
                     // Characters inside a tag and CR/LF outside tags are dropped, so the only line
                     // breaks in the result come from <br> tags.
                     if (!isTag && source[i] != '\r' && source[i] != '\n')
                     {
                         sb.Append(source[i]);
-                    }
-                    if (isTag)
-                    {
-                        if (source[i] == '/')
-                        {
-                            isSlash = true;
-                        }
                     }
                     if (source[i] == '>')
                     {
